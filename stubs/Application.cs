@@ -37,10 +37,9 @@ namespace Autodesk.Revit
     public ApplicationFactory Create { get; } = new ApplicationFactory();
 
     /// <summary>Reads a document file and makes it the active document.</summary>
-    public Document OpenDocumentFile(string pathName)
+    public void OpenDocumentFile(string pathName)
     {
       ActiveDocument = new Document(pathName);
-      return ActiveDocument;
     }
   }
 

@@ -45,12 +45,11 @@ namespace Autodesk.Revit
             form.Surfaces.Add(surface);
             break;
           case "tile":
-            double[] areas = words.Skip(4).Select(word => double.Parse(word, CultureInfo.InvariantCulture)).ToArray();
-            FamilyInstance tile = new FamilyInstance(areas) { Symbol = (FamilySymbol)ReadType(words[3]) };
+            FamilyInstance tile = new FamilyInstance(Numbers(words.Skip(4))) { Symbol = (FamilySymbol)ReadType(words[3]) };
             surface.Tiles.Add((int.Parse(words[1]), int.Parse(words[2]), tile));
             break;
           case "profile":
-            double[] c = words.Skip(1).Select(word => double.Parse(word, CultureInfo.InvariantCulture)).ToArray();
+            double[] c = Numbers(words.Skip(1));
             form.Profiles.Add(new Line(new XYZ(c[0], c[1], c[2]), new XYZ(c[3], c[4], c[5])));
             break;
         }
@@ -147,6 +146,11 @@ namespace Autodesk.Revit
         return "-";
       }
       return symbol is FamilySymbol familySymbol ? familySymbol.Family.Name + ":" + familySymbol.Name : symbol.Name;
+    }
+
+    private static double[] Numbers(IEnumerable<string> words)
+    {
+      return words.Select(word => double.Parse(word, CultureInfo.InvariantCulture)).ToArray();
     }
 
     private static string Number(double value)
