@@ -57,6 +57,11 @@ namespace test
         DividedSurface displaysurface = divideddata.GetDividedSurfaceForReference(reference);
         Autodesk.Revit.Symbol symbol = displaysurface.ObjectType;
         FamilySymbol TileType = symbol as FamilySymbol;
+        // A surface with a plain tile pattern has no tile family to take a type from.
+        if (TileType == null)
+        {
+          continue;
+        }
         FamilySymbol TileTypeGlazed = null;
         
         // If several types share the name "Glazed", the last one listed wins; if none does, the

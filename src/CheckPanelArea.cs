@@ -59,6 +59,11 @@ namespace test
                 DividedSurface displaysurface = divideddata.GetDividedSurfaceForReference(reference);
                 Autodesk.Revit.Symbol symbol = displaysurface.ObjectType;
                 FamilySymbol TileType = symbol as FamilySymbol;
+                // A surface with a plain tile pattern has no tile family to take a type from.
+                if (TileType == null)
+                {
+                    continue;
+                }
                 FamilySymbol TileTypeRed = null, TileTypeGreen = null, TileTypeSolid = null;
 
                 // Each name keeps the last type that matches it; a name with no match leaves that
@@ -100,16 +105,20 @@ namespace test
                                 Double area = 0;
                                 #region Get area
                                 Autodesk.Revit.Geometry.Element curveElement = temp.get_Geometry(opt);
-                                // Each top-level object is taken as an instance, and its symbol
-                                // geometry as solids; the largest face area over all of them is
-                                // kept.
+                                // Only top-level instances, and only the solids in their symbol
+                                // geometry, are measured; the largest face area over all of them
+                                // is kept.
                                 foreach (GeometryObject geobj in curveElement.Objects)
                                 {
                                     Autodesk.Revit.Geometry.Instance geoInstance = geobj as Autodesk.Revit.Geometry.Instance;
+                                    if (geoInstance == null)
+                                    {
+                                        continue;
+                                    }
                                     foreach (Object obj in geoInstance.SymbolGeometry.Objects)
                                     {
                                         Solid solidTemp = obj as Solid;
-                                        if (solidTemp.Faces != null)
+                                        if (solidTemp != null && solidTemp.Faces != null)
                                         {
                                             foreach (Face faceTemp in solidTemp.Faces)
                                             {

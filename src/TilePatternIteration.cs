@@ -23,7 +23,7 @@ namespace test
       TilePattern newTileType = null;
         // The work is saved under a new name first, so "x.rfa" becomes "xAPItest.rfa" and the
         // opened file keeps its original state.
-        doc.SaveAs(doc.PathName.Replace(".rfa", "APItest.rfa"));
+        doc.SaveAs(System.IO.Path.ChangeExtension(doc.PathName, null) + "APItest" + System.IO.Path.GetExtension(doc.PathName));
 
         List<Element> forms = new List<Element>();
         Autodesk.Revit.Filter filter = rvtApp.Create.Filter.NewTypeFilter(typeof(Form));

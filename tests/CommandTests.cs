@@ -39,6 +39,7 @@ namespace Tests
         "family Panel Default Glazed",
         "form",
         "form",
+        "surface 1 1 Rectangle",
         "surface 8 2 Panel:Default",
         "tile 7 1 Panel:Default 100",
         "tile 0 0 Panel:Default 100",
@@ -80,12 +81,13 @@ namespace Tests
     }
 
     [Fact]
-    public void CheckPanelAreaSkipsANodeWithoutTileAndAFormWithoutSurface()
+    public void CheckPanelAreaSkipsANodeWithoutTileAFormWithoutSurfaceAndAPatternedSurface()
     {
       string[] lines = Run(new CheckPanelArea(), WriteDocument(
         "family Panel Red Green Solid",
         "form",
         "form",
+        "surface 1 1 Rectangle",
         "surface 2 1 Panel:Solid",
         "tile 1 0 Panel:Solid 103"));
 
