@@ -17,19 +17,15 @@ namespace test
   {
     public IExternalCommand.Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
     {
-      ExternalCommandData cData = commandData;
       Autodesk.Revit.Application rvtApp = commandData.Application;
-      Document doc = rvtApp.ActiveDocument;
 
       List<Element> forms = new List<Element>();
       Autodesk.Revit.Filter filter = rvtApp.Create.Filter.NewTypeFilter(typeof(Form));
-      long formsNO = rvtApp.ActiveDocument.get_Elements(filter,(ICollection<Element>) forms);
+      rvtApp.ActiveDocument.get_Elements(filter,(ICollection<Element>) forms);
 
-      Options opt = rvtApp.Create.NewGeometryOptions();
       ReferenceArray ra =new ReferenceArray();
       DividedSurfaceData divideddata = null;
 
-      opt.ComputeReferences = true;
       Form form = null;
 
       foreach (Element element in forms)

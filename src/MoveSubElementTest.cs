@@ -12,7 +12,6 @@ namespace test
   {
     public IExternalCommand.Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
     {
-      ExternalCommandData cData = commandData;
       Autodesk.Revit.Application rvtApp = commandData.Application;
       Document doc = rvtApp.ActiveDocument;
 

@@ -13,27 +13,21 @@ namespace test
   {
     public IExternalCommand.Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
     {
-      ExternalCommandData cData = commandData;
       Autodesk.Revit.Application rvtApp = commandData.Application;
       Document doc = rvtApp.ActiveDocument;
 
-      // Keeps the folder of the current file, up to and including its last backslash.
-      string familyPath = doc.PathName.Remove(doc.PathName.LastIndexOf('\\') + 1);
       TilePatterns tileTypes = doc.Settings.TilePatterns;
-      TilePattern newTileType = null;
         // The work is saved under a new name first, so "x.rfa" becomes "xAPItest.rfa" and the
         // opened file keeps its original state.
         doc.SaveAs(System.IO.Path.ChangeExtension(doc.PathName, null) + "APItest" + System.IO.Path.GetExtension(doc.PathName));
 
         List<Element> forms = new List<Element>();
         Autodesk.Revit.Filter filter = rvtApp.Create.Filter.NewTypeFilter(typeof(Form));
-        long formsNO = rvtApp.ActiveDocument.get_Elements(filter, (ICollection<Element>)forms);
+        rvtApp.ActiveDocument.get_Elements(filter, (ICollection<Element>)forms);
 
-        Options opt = rvtApp.Create.NewGeometryOptions();
         ReferenceArray ra = new ReferenceArray();
         DividedSurfaceData divideddata = null;
 
-        opt.ComputeReferences = true;
         Form form = null;
 
         foreach (Element element in forms)
