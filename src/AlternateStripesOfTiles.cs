@@ -21,7 +21,7 @@ namespace test
 
       List<Element> forms = new List<Element>();
       Autodesk.Revit.Filter filter = rvtApp.Create.Filter.NewTypeFilter(typeof(Form));
-      rvtApp.ActiveDocument.get_Elements(filter,(ICollection<Element>) forms);
+      rvtApp.ActiveDocument.get_Elements(filter, forms);
 
       ReferenceArray ra =new ReferenceArray();
       DividedSurfaceData divideddata = null;

@@ -69,7 +69,7 @@ namespace test
         }
       }
 
-      return IExternalCommand.Result.Succeeded; ;
+      return IExternalCommand.Result.Succeeded;
     }
   }
 }
