@@ -79,14 +79,14 @@ namespace test
             node.VIndex = j;
             // Only the tile at index 0 of each node is looked at; a node with no tile returns null
             // and is skipped.
-            Autodesk.Revit.Elements.FamilyInstance temp = displaysurface.GetTileFamilyInstance(node, 0);
-            if (temp != null)
+            Autodesk.Revit.Elements.FamilyInstance tile = displaysurface.GetTileFamilyInstance(node, 0);
+            if (tile != null)
             {
               // Example: node (7,1) gives |6| % 6 == 0 and is marked, and (3,0) is not, so the
               // stripes repeat every six steps both ways.
               if (Math.Abs(node.UIndex - node.VIndex) % 6 == 0)
               {
-                temp.Symbol = TileTypeGlazed;
+                tile.Symbol = TileTypeGlazed;
               }
             }
           }

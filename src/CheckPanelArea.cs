@@ -97,16 +97,16 @@ namespace test
                         // every node it covers.
                         if (displaysurface.IsSeedNode(node))
                         {
-                            Autodesk.Revit.Elements.FamilyInstance temp = displaysurface.GetTileFamilyInstance(node, 0);
-                            if (temp != null)
+                            Autodesk.Revit.Elements.FamilyInstance tile = displaysurface.GetTileFamilyInstance(node, 0);
+                            if (tile != null)
                             {
                                 Double area = 0;
                                 #region Get area
-                                Autodesk.Revit.Geometry.Element curveElement = temp.get_Geometry(opt);
+                                Autodesk.Revit.Geometry.Element geometryElement = tile.get_Geometry(opt);
                                 // Only top-level instances, and only the solids in their symbol
                                 // geometry, are measured; the largest face area over all of them
                                 // is kept.
-                                foreach (GeometryObject geobj in curveElement.Objects)
+                                foreach (GeometryObject geobj in geometryElement.Objects)
                                 {
                                     Autodesk.Revit.Geometry.Instance geoInstance = geobj as Autodesk.Revit.Geometry.Instance;
                                     if (geoInstance == null)
@@ -132,15 +132,15 @@ namespace test
                                     // and 100 is Solid.
                                     if (area > extent * 1.02)
                                     {
-                                        temp.Symbol = TileTypeRed;
+                                        tile.Symbol = TileTypeRed;
                                     }
                                     else
                                     {
                                         if (area < extent * 0.98)
-                                        { temp.Symbol = TileTypeGreen; }
+                                        { tile.Symbol = TileTypeGreen; }
                                         else
                                         {
-                                            temp.Symbol = TileTypeSolid;
+                                            tile.Symbol = TileTypeSolid;
                                         }
                                     }
                                 }
